@@ -66,7 +66,7 @@ public class LeaderPanel : MonoBehaviour
         foreach (GameObject go in ToDestroy) { Destroy(go); }
         ToDestroy.Clear();
 
-        List<Flux> ff = FluxStock.Instance.touslesflux.Where(p => p.tag == perso.ld.number).ToList();
+        List<Flux> ff = FluxStock.Instance.touslesflux.Where(p => (int)p.tag == perso.ld.number).ToList();
         // Walks newest first and stops after ten: with 14 items, indices 13 down to 4 are shown.
         for (int i = ff.Count - 1; i >= 0 && i >= ff.Count - 10; i--)
         {

@@ -85,7 +85,7 @@ public class LocalizationManager : MonoBehaviour
         isReady = true;
     }
 
-    public string GetLocalizedValue(string key, TextMeshProUGUI tmp)
+    public string GetLocalizedValue(string key, TextMeshProUGUI tmp = null)
     {
         // Prepared before the empty-key check so an unknown key shows the key itself after the
         // fallback message.

@@ -14,16 +14,16 @@ public class OnHoverConf : MonoBehaviour, IPointerEnterHandler, IEventSystemHand
 		if (i == 0)
 		{
 			// FindObjectOfType searches the scene on every hover.
-			Object.FindObjectOfType<Conference>().ShowAnswerEffect(p: true, sense: true, manual: false);
+			Object.FindObjectOfType<Conference>().ShowAnswerEffect(effec: true, yes: true, forceyes: false);
 		}
 		else if (i == 1)
 		{
-			Object.FindObjectOfType<Conference>().ShowAnswerEffect(p: true, sense: false, manual: false);
+			Object.FindObjectOfType<Conference>().ShowAnswerEffect(effec: true, yes: false, forceyes: false);
 		}
 	}
 
 	public void OnPointerExit(PointerEventData ped)
 	{
-		Object.FindObjectOfType<Conference>().ShowAnswerEffect(p: false, sense: false, manual: false);
+		Object.FindObjectOfType<Conference>().ShowAnswerEffect(effec: false, yes: false, forceyes: false);
 	}
 }

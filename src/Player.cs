@@ -216,12 +216,12 @@ public class Player : MonoBehaviour
                 }
                 foreach (var item2 in GameStateController.Instance.AllPlayers)
                 {
-                    // This penalty checks the current planet, not temp, so every unsecured
-                    // candidate loses the same amount.
-                    if (item2 != this && item2.lockedplanetes.Contains(currentPlanet.number))
+                    // A candidate locked by another player loses 200, and 50 more while that
+                    // player stands on it, so computer players avoid locked planets.
+                    if (item2 != this && item2.lockedplanetes.Contains(temp.number))
                     {
                         furthervalue[temp] -= 200;
-                        if (item2.currentPlanetint == currentPlanet.number)
+                        if (item2.currentPlanetint == temp.number)
                         {
                             furthervalue[temp] -= 50;
                         }
@@ -453,5 +453,5 @@ public class PlayerData
     [XmlArrayItem("situationscardskey")] public List<int> situationskeynb = new List<int>();
     [XmlAttribute("iaint")] public int iaint;
     [XmlAttribute("kmp")] public int kmp;
-    [XmlArrayItem("nbconfll")] public int nbconfll;
+    [XmlAttribute("nbconfll")] public int nbconfll;
 }

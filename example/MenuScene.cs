@@ -1,0 +1,243 @@
+using System.Collections.Generic;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Video;
+using static Build;
+
+/// <summary>
+/// The Menu scene and the prefabs its scripts instantiate, as the editor files would hold them.
+/// </summary>
+public static class MenuScene
+{
+    public static readonly string[] Langs = { "en", "fr", "es", "it", "pt", "gr", "ma" };
+    static readonly string[] LangNames = { "English", "Français", "Español", "Italiano", "Português", "Deutsch", "中文" };
+
+    /// <summary>Length of the placeholder intro clip, in seconds.</summary>
+    public static float IntroLength = 5f;
+
+    public static void Build()
+    {
+        GameData.Load();
+        Managers(true);
+
+        var canvas = Go("Canvas");
+        Add<Canvas>(canvas);
+
+        // the intro video behind everything; its RawImage stays as the menu's background
+        var video = Go("Video", canvas.transform);
+        Add<RawImage>(video);
+        var vp = Add<VideoPlayer>(video);
+        vp.clip = new VideoClip { name = "intro", length = IntroLength };
+        var sub = Add<SubtitleDisplayer>(video);
+        Set(sub, "Text", Text("Subtitle", video.transform));
+        Set(sub, "Text2", Text("Subtitle2", video.transform));
+
+        var intro = Go("Intro", canvas.transform);
+        var start = Add<StartPanel>(intro);
+        start.logo1 = Image("Logo1", intro.transform);
+        start.logo2 = Image("Logo2", intro.transform);
+        start.logo1.color = start.logo2.color = new Color(1, 1, 1, 0);
+        start.vp = vp;
+        start.but = Button("Skip", intro.transform);
+        start.Bar = Image("Bar", canvas.transform).gameObject;
+        start.Bar.SetActive(false);
+        start.Menu = MenuPrefab();
+    }
+
+    /// <summary>The objects every scene holds: audio, localisation, lifetime statistics (and PassParam in the Menu).</summary>
+    public static void Managers(bool passParam)
+    {
+        var am = Go("AudioManager");
+        var audio = Add<AudioManager>(am);
+        audio.efxSource = Add<AudioSource>(am);
+        audio.musicSource = Add<AudioSource>(am);
+        audio.Soundeffect = new List<AudioClip>(GameData.SoundEffects);
+        audio.musics = new List<string>(GameData.Musics);
+
+        var lm = Add<LocalizationManager>(Go("LocalizationManager"));
+        lm.normal = ScriptableObject.CreateInstance<TMP_FontAsset>();
+        lm.normal.name = "normal";
+        lm.chinois = ScriptableObject.CreateInstance<TMP_FontAsset>();
+        lm.chinois.name = "chinois";
+
+        var md = Add<MetaDatas>(Go("MetaDatas"));
+        md.achievs = new List<Achievment>(GameData.Achievements);
+
+        if (passParam)
+            Add<PassParam>(Go("PassParam"));
+    }
+
+    static GameObject ClickBlock()
+    {
+        var p = Engine.NewPrefab("ClickBlock");
+        Add<Image>(p).sprite = Engine.BlankSprite("ClickBlock");
+        return p;
+    }
+
+    /// <summary>The main menu: StartPanel instantiates it after the intro, ChooseCharac after its back button.</summary>
+    static GameObject MenuPrefab()
+    {
+        var menu = Engine.NewPrefab("Menu");
+        var img = Add<Image>(menu);
+        img.sprite = Engine.BlankSprite("Menu");
+        var quit = Add<seizeneuf>(menu);
+        quit.img = img;
+        var clickblock = ClickBlock();
+
+        var ng = Button("NewGame", menu.transform, "ui_newgame");
+        var sng = Add<StartNewGame>(ng.gameObject);
+        Listen(ng.onClick, sng, "OnClick");
+        Set(sng, "ToDestroy", new List<GameObject>());
+
+        var cont = Button("Continue", menu.transform, "ui_continue");
+        var cg = Add<ContinueGame>(cont.gameObject);
+        cg.clickblock = clickblock;
+        Listen(cont.onClick, cg, "OnClick");
+
+        var opt = Button("Options", menu.transform, "ui_options");
+        var ob = Add<OptionButton>(opt.gameObject);
+        Set(ob, "infoPanel", OptionsPanel());
+        Listen(opt.onClick, ob, "OnClick");
+
+        var ach = Button("Achievements", menu.transform, "ui_achievements");
+        var ab = Add<OptionButton>(ach.gameObject);
+        Set(ab, "infoPanel", AchievementsPanel());
+        Listen(ach.onClick, ab, "OnClick");
+
+        var q = Button("Quit", menu.transform, "ui_quit");
+        Listen(q.onClick, quit, "Quit");
+
+        Set(sng, "ChooseCharac", ChooseCharacPrefab(menu, clickblock));
+        return menu;
+    }
+
+    /// <summary>An info panel root: a backdrop with a title.</summary>
+    static GameObject Panel(string name, string titleKey)
+    {
+        var p = Engine.NewPrefab(name);
+        Add<Image>(p).sprite = Engine.BlankSprite(name);
+        Text("Title", p.transform, "", titleKey);
+        return p;
+    }
+
+    /// <summary>The panel's last child: a Close button that destroys the panel.</summary>
+    static void CloseButton(GameObject p)
+    {
+        var close = Button("Close", p.transform, "ui_close");
+        Listen(close.onClick, Add<Destroy>(p), "Destoy");
+    }
+
+    /// <summary>Options: sound, tutorial, difficulty (ChangeDifName) and language (LaguageManager).</summary>
+    static GameObject OptionsPanel()
+    {
+        var p = Panel("OptionsPanel", "ui_options");
+        var o = Add<Options>(p);
+        o.music = Toggle("Music", p.transform, "ui_music");
+        o.musicval = Slider("MusicVolume", p.transform, 0, 1, false);
+        o.effect = Toggle("Effects", p.transform, "ui_effects");
+        o.effectval = Slider("EffectsVolume", p.transform, 0, 1, false);
+        o.tuto = Toggle("Tutorial", p.transform, "ui_tutorial");
+
+        var dif = Go("Difficulty", p.transform);
+        Text("DifficultyTitle", dif.transform, "", "ui_difficulty");
+        var grp = Add<RadioToggles>(dif); // before ChangeDifName: its listeners run first
+        var cd = Add<ChangeDifName>(dif);
+        cd.tg1 = Toggle("Easy", dif.transform, "Easy");
+        cd.tg2 = Toggle("Medium", dif.transform, "Medium");
+        cd.tg3 = Toggle("Hard", dif.transform, "Hard");
+        grp.toggles = new List<Toggle> { cd.tg1, cd.tg2, cd.tg3 };
+        cd.tm = Text("DifficultyName", dif.transform);
+
+        var lang = Go("LanguagePanel", p.transform);
+        var lm = Add<LaguageManager>(lang);
+        // child 0: the button showing the chosen language's flag; it opens the list again
+        lm.main = Button("Language", lang.transform, "ui_language");
+        var list = Go("LanguageList", lang.transform);
+        lm.parent = list;
+        Listen(lm.main.onClick, list, "SetActive", true);
+        lm.langs = new List<string>(Langs);
+        lm.buts = new List<Button>();
+        for (int i = 0; i < Langs.Length; i++)
+        {
+            var b = Button("Lang_" + Langs[i], list.transform);
+            Image("Flag", b.transform).sprite = Engine.BlankSprite("flag_" + Langs[i]);
+            Text("Text", b.transform, LangNames[i]);
+            lm.buts.Add(b);
+        }
+        CloseButton(p);
+        return p;
+    }
+
+    static GameObject AchievementsPanel()
+    {
+        var p = Panel("AchievementsPanel", "ui_achievements");
+        var ap = Add<AchievmentPanel>(p);
+        ap.parent = Go("List", p.transform).transform;
+
+        var row = Engine.NewPrefab("Achievement");
+        Image("Icon", row.transform);
+        Text("Title", row.transform);
+        Text("Text", row.transform);
+        ap.gbtc = row;
+        ap.spinter = Engine.BlankSprite("secret");
+        var filter = Engine.NewPrefab("Locked");
+        Add<Image>(filter).sprite = Engine.BlankSprite("Locked");
+        Text("Text", filter.transform, "", "ui_locked");
+        ap.imagefilter = filter;
+        CloseButton(p);
+        return p;
+    }
+
+    /// <summary>Leader choice: six leader buttons side by side; "main" (the detail) takes the place of the chosen one.</summary>
+    static GameObject ChooseCharacPrefab(GameObject menu, GameObject clickblock)
+    {
+        var p = Engine.NewPrefab("ChooseCharac");
+        var cc = Add<ChooseCharac>(p);
+        Add<MiniSituationManager>(p).AllEvents = new List<SitCard>(GameData.SitCards);
+        cc.leaders = new List<Leader>(GameData.Leaders);
+        cc.mainmenu = menu;
+        cc.clickblock = clickblock;
+
+        var row = Go("Leaders", p.transform);
+        cc.boutons = new List<Button>();
+        cc.noms = new List<TextMeshProUGUI>();
+        cc.imgleads = new List<Image>();
+        for (int i = 0; i < 6; i++)
+        {
+            var b = Button("Leader" + i, row.transform);
+            Add<LayoutElement>(b.gameObject);
+            cc.imgleads.Add(Image("Face", b.transform));
+            cc.noms.Add(Text("Name", b.transform));
+            cc.boutons.Add(b);
+        }
+
+        // the detail, among the leader buttons
+        var main = Go("Detail", row.transform, false);
+        Add<LayoutElement>(main);
+        cc.main = main.transform;
+        var left = Go("Left", main.transform);
+        cc.mainleft = left.GetComponent<RectTransform>();
+        var frame = Image("Frame", left.transform);
+        cc.Custom = Button("Portrait", frame.transform);
+        var right = Go("Right", main.transform);
+        cc.mainright = right.GetComponent<RectTransform>();
+        cc.logo = Image("Logo", right.transform);
+        cc.nametxt = Text("LeaderName", right.transform);
+        cc.race = Text("Race", right.transform);
+        cc.desc = Text("Description", right.transform);
+        cc.sitimage = Image("Situation", right.transform);
+        cc.tmp = Text("SituationText", right.transform);
+        cc.Choose = Button("Choose", right.transform, "ui_choose");
+        var close = Button("Close", right.transform, "ui_close");
+        Listen(close.onClick, cc, "DoClose");
+
+        cc.Backbutton = Button("Back", p.transform, "ui_back");
+        Listen(cc.Backbutton.onClick, cc, "Destoy");
+
+        var gray = Engine.NewPrefab("Gray");
+        Add<Image>(gray).sprite = Engine.BlankSprite("Gray");
+        Set(cc, "graypanel", gray);
+        return p;
+    }
+}
