@@ -52,6 +52,7 @@ public static class MenuScene
         var audio = Add<AudioManager>(am);
         audio.efxSource = Add<AudioSource>(am);
         audio.musicSource = Add<AudioSource>(am);
+        audio.musicSource.loop = true;
         audio.Soundeffect = new List<AudioClip>(GameData.SoundEffects);
         audio.musics = new List<string>(GameData.Musics);
 
@@ -108,6 +109,13 @@ public static class MenuScene
         var q = Button("Quit", menu.transform, "ui_quit");
         Listen(q.onClick, quit, "Quit");
 
+        // the Facebook SDK's example menus: no scene of the game holds them, so the host offers them here
+        var fb = Button("Facebook", menu.transform);
+        Text("Text", fb.transform, "Facebook");
+        var fbo = Add<OptionButton>(fb.gameObject);
+        Set(fbo, "infoPanel", FacebookPanel());
+        Listen(fb.onClick, fbo, "OnClick");
+
         Set(sng, "ChooseCharac", ChooseCharacPrefab(menu, clickblock));
         return menu;
     }
@@ -118,6 +126,27 @@ public static class MenuScene
         var p = Engine.NewPrefab(name);
         Add<Image>(p).sprite = Engine.BlankSprite(name);
         Text("Title", p.transform, "", titleKey);
+        return p;
+    }
+
+    /// <summary>Facebook.Unity.Example's menus; each button offered (its label, spaces left out, as name) presses it.</summary>
+    static GameObject FacebookPanel()
+    {
+        var p = Panel("FacebookPanel", null);
+        foreach (var m in new Facebook.Unity.Example.MenuBase[] { Add<Facebook.Unity.Example.AccessTokenMenu>(Go("AccessTokenMenu", p.transform)),
+            Add<Facebook.Unity.Example.AppEvents>(Go("AppEvents", p.transform)), Add<Facebook.Unity.Example.AppLinks>(Go("AppLinks", p.transform)) })
+        {
+            foreach (string label in m.Offered)
+            {
+                var b = Button(label.Replace(" ", ""), m.transform);
+                Text("Text", b.transform, label);
+                Listen(b.onClick, m, "Press", label);
+            }
+            var gui = Add<MenuGui>(m.gameObject);
+            gui.menu = m;
+            gui.text = Text("Status", m.transform);
+        }
+        CloseButton(p);
         return p;
     }
 

@@ -25,6 +25,7 @@ public class BadPanel : MonoBehaviour
         { 30000 },
         { 40000 }
     };
+    static readonly List<int> basecouts = new List<int>(couts);
     /// <summary>
     /// Notoriety added to the buyer before the catch roll, so each trick's own cost already counts
     /// toward its risk.
@@ -72,20 +73,12 @@ public class BadPanel : MonoBehaviour
         csg = GameStateController.Instance;
         infamie.gameObject.SetActive(true);
         infamie.PutValue(csg.perso.infamie);
-        if (EventCardManager.instance.reductioncons())
+        // The price tables are static and shared by every panel instance, so each opening sets them
+        // from the base prices: 20% off while the card in play cuts them, the base prices otherwise.
+        // Flooring after the 0.8 factor keeps prices whole: 3000 becomes 2400, 30000 becomes 24000.
+        for (int i = 0; i < 6; i++)
         {
-            // The price tables are static and shared by every panel instance, so the 20% cut is
-            // applied in place; testing the first entry against its base value keeps a second
-            // OnEnable from discounting again. Once cut, the prices stay reduced for the rest of
-            // the session, even if the condition later stops holding.
-            if (couts[0] == 3000) {
-                for (int i = 0; i < 6; i++)
-                {
-                    // Flooring after the 0.8 factor keeps prices whole: 3000 becomes 2400, 5000
-                    // becomes 4000, 30000 becomes 24000.
-                    couts[i] = Mathf.FloorToInt(0.8f * couts[i]);
-                }
-            }
+            couts[i] = EventCardManager.instance.reductioncons() ? Mathf.FloorToInt(0.8f * basecouts[i]) : basecouts[i];
         }
 
         // Listeners are added on every enable without being removed, so a panel that is disabled

@@ -163,8 +163,9 @@ public class GameStateController : MonoBehaviour
         Dictionary<Player, float> led = AllPlayers.ToDictionary(p => p, p => 0f);
         foreach (Planete pla in map.planetes)
         {
-            // Distances are worked out now; only their ordering is done on each read.
-            Score[pla] = AllPlayers.Select(p => new KeyValuePair<Player, int>(p, CompLeaderStats(pla.AllLeadersview[p.ld.number], pla.Personnalview))).ToList().OrderBy(p => p.Value);
+            // Deferred: distances are worked out on each read, so a view refreshed before the next
+            // PutPer (the ranking after a conference) shows the stats as they are.
+            Score[pla] = AllPlayers.Select(p => new KeyValuePair<Player, int>(p, CompLeaderStats(pla.AllLeadersview[p.ld.number], pla.Personnalview))).OrderBy(p => p.Value);
             int first = Score[pla].First().Value;
             if (Score[pla].Count(p => p.Value == first) == 1 && first <= CompLeaderStats(pla.Personnalview, new LeaderStats(pla.race.LeaderStatsinit)) - ValuesPla[pla.race.lvl])
             {
@@ -248,7 +249,7 @@ public class GameStateController : MonoBehaviour
             MetaDatas.instance.LeaderWins = mylist;
         }
         gsl.Save();
-        Instantiate(endpanel, FindObjectOfType<Canvas>().transform).GetComponent<EndPanel>().Put(perso.ld, list, win);
+        Instantiate(endpanel, FindObjectOfType<Canvas>().transform).GetComponent<EndPanel>().Put(list[0].Key.ld, list, win);
     }
 
     /// <summary>

@@ -45,7 +45,7 @@ public class PlaneteInfo2 : MonoBehaviour
                 Destroy(FindObjectOfType<InfoPanel>().gameObject); GameStateController.Instance.map.planeteview.SetActive(false);
                 SecteurDealer a = GameStateController.Instance.map.sectorview.GetComponent<SecteurDealer>();
                 a.gameObject.SetActive(true);
-                a.PutSector(pla.secteur); GameStateController.Instance.StartCoroutine(PLM(GameStateController.Instance.map.planetes[pla.number], FindObjectOfType<SecteurView>().buts[pla.secteur.Planetes.IndexOf(pla.number)]));
+                a.PutSector(pla.secteur); GameStateController.Instance.StartCoroutine(PLM(GameStateController.Instance.map.planetes[pla.number], a.current.GetComponent<SecteurView>().buts[pla.secteur.Planetes.IndexOf(pla.number)]));
             });
         }
         else

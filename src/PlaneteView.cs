@@ -291,6 +291,12 @@ public class PlaneteView : MonoBehaviour
             GameObject wp = Instantiate(WarningPanel, FindObjectOfType<Canvas>().transform);
             wp.GetComponent<CardPanel>().titre.text = LocalizationManager.instance.GetLocalizedValue("oups", wp.GetComponent<CardPanel>().titre);
             wp.GetComponent<CardPanel>().main.text = LocalizationManager.instance.GetLocalizedValue("annulationconfpresse", wp.GetComponent<CardPanel>().main); ;
+            // Only the next conference is cancelled; the view DoConf hid comes back.
+            GameStateController.Instance.perso.cancelnextconf = false;
+            fondpanel.SetActive(true);
+            t1.gameObject.SetActive(true);
+            t12.gameObject.SetActive(true);
+            t13.SetActive(true);
             FindObjectOfType<GameStateController>().TimePasses();
         }
         else
@@ -322,13 +328,13 @@ public class PlaneteView : MonoBehaviour
         {
             if (GameStateController.Instance.perso.tune > 0)
             {
-                fond.onClick.AddListener(() => this.PutWarning());
+                PutWarning();
             }
             else
             {
                 GameStateController.Instance.perso.dayblock = 200;
 
-                fond.onClick.AddListener(() => this.PutWarning3());
+                PutWarning3();
 
             }
         }

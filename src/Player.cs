@@ -62,12 +62,12 @@ public class Player : MonoBehaviour
     /// </summary>
     public int tune { get { return pd.tune; } set { if (!ia) { if (MetaDatas.instance.mintune > value) { MetaDatas.instance.mintune = value; } else if (MetaDatas.instance.maxtune < value) { MetaDatas.instance.maxtune = value; } state.UpdateTune(); }pd.tune = value; } }
     /// <summary>
-    /// The first positive value records this companion as used. The list is copied and reassigned
+    /// The human's first positive value records this companion as used. The list is copied and reassigned
     /// so MetaDatas sees a setter call and not an in-place change.
     /// </summary>
-    public int geopol { get { return pd.geopol; } set { if (value > 0 && !MetaDatas.instance.usedcons[1]) { List<bool> mylist = new List<bool>(MetaDatas.instance.usedcons); mylist[1] = true; MetaDatas.instance.usedcons = mylist; }pd.geopol = value; state.UpdateButtons(); } }
-    public int diplomate { get { return pd.diplomate; } set { if (value > 0 && !MetaDatas.instance.usedcons[2]) { List<bool> mylist = new List<bool>(MetaDatas.instance.usedcons); mylist[2] = true; MetaDatas.instance.usedcons = mylist; }pd.diplomate = value; state.UpdateButtons(); if (FindObjectOfType<SecteurView>() != null) { FindObjectOfType<SecteurView>().UpdateCompanions(); } } }
-    public int analyst { get { return pd.analyst; } set { if (value > 0 && !MetaDatas.instance.usedcons[0]) { List<bool> mylist = new List<bool>(MetaDatas.instance.usedcons); mylist[0] = true; MetaDatas.instance.usedcons = mylist; }pd.analyst = value; if (FindObjectOfType<SecteurView>() != null) { FindObjectOfType<SecteurView>().UpdateCompanions(); } state.UpdateButtons(); } }
+    public int geopol { get { return pd.geopol; } set { if (!ia && value > 0 && !MetaDatas.instance.usedcons[1]) { List<bool> mylist = new List<bool>(MetaDatas.instance.usedcons); mylist[1] = true; MetaDatas.instance.usedcons = mylist; }pd.geopol = value; state.UpdateButtons(); } }
+    public int diplomate { get { return pd.diplomate; } set { if (!ia && value > 0 && !MetaDatas.instance.usedcons[2]) { List<bool> mylist = new List<bool>(MetaDatas.instance.usedcons); mylist[2] = true; MetaDatas.instance.usedcons = mylist; }pd.diplomate = value; state.UpdateButtons(); if (FindObjectOfType<SecteurView>() != null) { FindObjectOfType<SecteurView>().UpdateCompanions(); } } }
+    public int analyst { get { return pd.analyst; } set { if (!ia && value > 0 && !MetaDatas.instance.usedcons[0]) { List<bool> mylist = new List<bool>(MetaDatas.instance.usedcons); mylist[0] = true; MetaDatas.instance.usedcons = mylist; }pd.analyst = value; if (FindObjectOfType<SecteurView>() != null) { FindObjectOfType<SecteurView>().UpdateCompanions(); } state.UpdateButtons(); } }
     public bool ia { get { return pd.ia; } set { pd.ia = value; } }
     public int dayblock { get { return pd.dayblock; } set { pd.dayblock = value; } }
     public bool travelling;
@@ -420,6 +420,8 @@ public class Player : MonoBehaviour
             else if (currentPlanet.Personnalview.Religion < currentPlanet.AllLeadersview[ld.number].Religion)
             { currentPlanet.AllLeadersview[ld.number].Religion -= UnityEngine.Random.Range(mybonus1, mybonus2); }
         }
+        // cancelnextconf cancels this one conference only.
+        cancelnextconf = false;
         // One chance in 6 to draw a situation card. Money is spent even when cancelnextconf skips
         // the stat changes.
         if (UnityEngine.Random.Range(0,6) == 0) { FindObjectOfType<SituationCardManager>().SpitAcardIA(this, currentPlanet); }

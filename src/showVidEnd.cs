@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Video;
 
 /// <summary>
-/// Plays the end clip of the human's leader on the end screen.
+/// Plays the elected leader's end clip on the end screen: a win clip when it is the human.
 /// </summary>
 public class showVidEnd : MonoBehaviour
 {
