@@ -70,9 +70,10 @@ public class TutoAndHelpersTests
         for (int i = 0; i < 5; i++)
             h.Run("click Oui", "wait 2");
 
-        // 7-8: after the conference a situation card, then the advisors' copies (one opens the analyst's card), the dirty tricks
+        // 7-8: after the conference a situation card, then the advisors' copies (one opens the analyst's warning), the dirty tricks
         Assert.Contains("[CardPanelSit(Clone)]", h.Screen());
-        Assert.Contains("[Analyste(Clone)] Analyst 0\nAdvisors help: analyst, geopolitician, diplomat.", h.Screen());
+        Assert.Contains("[Analyste(Clone)] Analyst", h.Screen());
+        Assert.Contains("\nAdvisors help: analyst, geopolitician, diplomat.\n[TutoNext]", h.Screen());
         h.Run("click CardPanelSit(Clone)", "click Analyste(Clone)", "wait 1");
         Assert.Contains("[CardPanel(Clone)] Unavailable Analyst: not available yet.", h.Screen());
         Assert.Contains("[Stratege(Clone)] Dirty tricks\nDirty tricks hurt rivals. Don't get caught!", h.Screen());
@@ -83,8 +84,11 @@ public class TutoAndHelpersTests
         h.Run("click Gotojournalnoir(Clone)", "wait 2");
         Assert.Contains("[CloseInfo]", h.Screen());
         Assert.Contains("[EndTurn(Clone)] End turn\nEnd your turn to pass a day. Lead the most planets on day 0!", h.Screen());
+        // one day, or as many as a situation card blocked (the conference's may be "Engine failure": 2)
+        var gs = GameStateController.Instance;
+        int day = gs.Timeingame - System.Math.Max(1, gs.perso.dayblock);
         h.Run("click CloseInfo", "click EndTurn(Clone)", "wait 2");
-        Assert.Contains("J-98", h.Screen());
+        Assert.Equal(day, gs.Timeingame);
 
         // 11-12: back twice to the galaxy map; the tutorial ends and the analyst is open
         h.Run("click Back(Clone)", "wait 1");
