@@ -27,7 +27,6 @@ public class TutoAndHelpersTests
         h.Run("click NewGame", "wait 1", "click Leader0", "wait 1", "click Choose");
 
         // 1: the robot slides in from the left, then drops away with its bubble
-        Assert.True(Find("TutoRobot") != null, "ROBOT " + h.Screen() + string.Join(";", Engine.LoggedExceptions));
         float x0 = Find("TutoRobot").transform.localPosition.x;
         h.Wait(1);
         Assert.True(Find("TutoRobot").transform.localPosition.x > x0 + 100);
@@ -48,7 +47,7 @@ public class TutoAndHelpersTests
         h.Run("click Spiral_Orion(Clone)", "wait 1");
         Assert.Contains("[Planet1]", h.Screen());
 
-        // 3-5: the planet, its page slider (one page on), the conference
+        // 3-6: the planet, its page slider (one page on), the conference, how to answer
         Assert.Contains("[Planet1(Clone)]\nClick a planet to see it and travel there.", h.Screen());
         h.Run("click Planet1(Clone)", "wait 1");
         Assert.Contains("[FuckingSlider] = 0", h.Screen());
@@ -60,7 +59,7 @@ public class TutoAndHelpersTests
         Assert.Contains("1/6", h.Screen());
         Assert.Contains("Drag the card onto Yes, No or the joker.", h.Screen());
 
-        // 6: the card's copy, under a bigger highlight that follows it; the first answer hides the step
+        // 7: the card's copy, under a bigger highlight that follows it; the first answer hides the step
         h.Run("click TutoNext", "wait 1");
         Assert.Equal(Find("Dragger(Clone)").transform.position, Find("TutoLighterBig(Clone)").transform.position);
         Assert.InRange(Find("TutoLighterBig(Clone)").transform.localScale.x, 1.05f, 1.25f);
@@ -70,7 +69,7 @@ public class TutoAndHelpersTests
         for (int i = 0; i < 5; i++)
             h.Run("click Oui", "wait 2");
 
-        // 7-8: after the conference a situation card, then the advisors' copies (one opens the analyst's warning), the dirty tricks
+        // 8-9: after the conference a situation card, then the advisors' copies (one opens the analyst's warning), the dirty tricks
         Assert.Contains("[CardPanelSit(Clone)]", h.Screen());
         Assert.Contains("[Analyste(Clone)] Analyst", h.Screen());
         Assert.Contains("\nAdvisors help: analyst, geopolitician, diplomat.\n[TutoNext]", h.Screen());
@@ -79,7 +78,7 @@ public class TutoAndHelpersTests
         Assert.Contains("[Stratege(Clone)] Dirty tricks\nDirty tricks hurt rivals. Don't get caught!", h.Screen());
         h.Run("click CardPanel(Clone)", "click TutoNext", "wait 1");
 
-        // 9-10: the news, then end of turn: one day passes
+        // 10-11: the news, then end of turn
         Assert.Contains("[Gotojournalnoir(Clone)] Info\nNews", h.Screen());
         h.Run("click Gotojournalnoir(Clone)", "wait 2");
         Assert.Contains("[CloseInfo]", h.Screen());
@@ -90,7 +89,7 @@ public class TutoAndHelpersTests
         h.Run("click CloseInfo", "click EndTurn(Clone)", "wait 2");
         Assert.Equal(day, gs.Timeingame);
 
-        // 11-12: back twice to the galaxy map; the tutorial ends and the analyst is open
+        // 12-13: back twice to the galaxy map; the tutorial ends and the analyst is open
         h.Run("click Back(Clone)", "wait 1");
         Assert.Contains("[Planet1]", h.Screen());
         h.Run("click Back(Clone)", "wait 2");
@@ -98,7 +97,7 @@ public class TutoAndHelpersTests
         Assert.DoesNotContain("[TutoNext]", h.Screen());
         Assert.Null(Object.FindObjectOfType<TutoManager>());
         h.Run("click Analyste", "wait 1");
-        Assert.Contains("[HireAnalyst]", h.Screen());
+        Assert.Contains("[CloseAnalyst]", h.Screen());
 
         // with the option off, no tutorial starts
         h.Restart();
@@ -188,7 +187,6 @@ public class TutoAndHelpersTests
         h.Run("click Fundraising");
         Get<Button>("LargeFundraiser").Press();
         Engine.Frame();
-        Assert.True(Find("ClickBlock") != null, "BLOCK " + h.Screen() + string.Join(";", Engine.LoggedExceptions));
         var block = Find("ClickBlock").transform;
         Assert.Equal(block.parent.childCount - 1, block.GetSiblingIndex());
         var fill = Get<Image>("LoadingFill");
@@ -208,7 +206,6 @@ public class TutoAndHelpersTests
 
         // AnimConseiller: the analyst (open after five days) slides in and grows
         h.Run("click CardPanelSit(Clone)", "click EndTurn", "wait 1", "click EventCardPanel(Clone)", "click Analyste");
-        Assert.True(Find("AnalystPanel(Clone)") != null, "ANALYST " + h.Screen() + string.Join(";", Engine.LoggedExceptions));
         float slide = Find("AnalystPanel(Clone)").transform.localPosition.x;
         Assert.True(slide > 0);
         h.Wait(1);
