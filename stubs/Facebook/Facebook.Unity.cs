@@ -11,7 +11,7 @@ namespace Facebook.Unity
         string RawResult { get; }
         bool Cancelled { get; }
     }
-    public interface IAppLinkResult : IResult { string Url { get; } }
+    public interface IAppLinkResult : IResult { }
     public interface IAccessTokenRefreshResult : IResult { }
 
     // Every service call is answered at once with this: Facebook cannot be reached here.
@@ -20,7 +20,6 @@ namespace Facebook.Unity
         public string Error => "Facebook is not available here";
         public string RawResult => "";
         public bool Cancelled => false;
-        public string Url => "";
         public override string ToString() => "Error: " + Error;
     }
 

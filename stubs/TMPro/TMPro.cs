@@ -7,8 +7,7 @@ namespace TMPro
 {
     public enum TextAlignmentOptions
     {
-        TopLeft, Top, TopRight, TopJustified, Left, Center, Right, Justified,
-        BottomLeft, Bottom, BottomRight, BottomJustified, MidlineLeft, Midline, MidlineRight, CenterGeoAligned
+        TopLeft, Right
     }
 
     public class TMP_FontAsset : ScriptableObject { }
@@ -26,7 +25,6 @@ namespace TMPro
         public virtual string text { get => m_text; set => m_text = value ?? ""; }
         public TMP_FontAsset font { get => m_fontAsset; set => m_fontAsset = value; }
         public float fontSize { get => m_fontSize; set => m_fontSize = value; }
-        public float fontSizeMin { get => m_fontSizeMin; set => m_fontSizeMin = value; }
         public float fontSizeMax { get => m_fontSizeMax; set => m_fontSizeMax = value; }
         public bool enableAutoSizing { get => m_enableAutoSizing; set => m_enableAutoSizing = value; }
         public TextAlignmentOptions alignment { get => m_textAlignment; set => m_textAlignment = value; }

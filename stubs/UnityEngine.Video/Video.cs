@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine.Video: VideoPlayer playing a placeholder clip of a set length), written for this project.
 namespace UnityEngine.Video
 {
-    public enum VideoRenderMode { CameraFarPlane, CameraNearPlane, RenderTexture, MaterialOverride, APIOnly }
-    public enum VideoAspectRatio { NoScaling, FitVertically, FitHorizontally, FitInside, FitOutside, Stretch }
+    public enum VideoRenderMode { CameraFarPlane, RenderTexture }
+    public enum VideoAspectRatio { FitHorizontally, FitInside }
 
     public class VideoClip : Object
     {
@@ -23,8 +23,6 @@ namespace UnityEngine.Video
         public bool isPlaying => m_Playing;
 
         public void Play() { if (m_Clip != null) m_Playing = true; }
-        public void Pause() => m_Playing = false;
-        public void Stop() { m_Playing = false; m_Time = 0; }
 
         // Playback follows game time; the clip ends (isPlaying false) once time reaches its length.
         void Update()

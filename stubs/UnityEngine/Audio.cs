@@ -13,7 +13,6 @@ namespace UnityEngine
         public bool isPlaying => playing && enabled && gameObject.activeInHierarchy && clip != null
             && (loop || Engine.GameTime < startTime + clip.length);
         public void Play() { if (!enabled || !gameObject.activeInHierarchy) return; playing = true; startTime = Engine.GameTime; }
-        public void Stop() => playing = false;
     }
 
     public class Light : Behaviour

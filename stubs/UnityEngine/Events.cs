@@ -21,9 +21,6 @@ namespace UnityEngine.Events
 
         public void AddPersistentListener(Object target, string methodName, object argument = null) =>
             persistent.Add(new PersistentCall { target = target, methodName = methodName, argument = argument });
-        public int GetPersistentEventCount() => persistent.Count;
-        public Object GetPersistentTarget(int index) => persistent[index].target;
-        public string GetPersistentMethodName(int index) => persistent[index].methodName;
         public abstract void RemoveAllListeners();
 
         internal abstract UnityEventBase NewEmpty();
@@ -78,7 +75,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => calls.Add(call);
-        public void RemoveListener(UnityAction call) => calls.Remove(call);
         public override void RemoveAllListeners() => calls.Clear();
         internal override UnityEventBase NewEmpty() => (UnityEventBase)Activator.CreateInstance(GetType(), true);
         public void Invoke()
@@ -98,7 +94,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) => calls.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
         public override void RemoveAllListeners() => calls.Clear();
         internal override UnityEventBase NewEmpty() => (UnityEventBase)Activator.CreateInstance(GetType(), true);
         public void Invoke(T0 arg0)

@@ -14,7 +14,6 @@ namespace UnityEngine
         string objectName = "";
 
         public virtual string name { get => objectName; set => objectName = value; }
-        public int GetInstanceID() => instanceId;
         public override string ToString() => $"{name} ({GetType().FullName})";
         public override int GetHashCode() => instanceId;
         public override bool Equals(object other) => (other == null || other is Object) && Same(this, other as Object);
@@ -29,11 +28,7 @@ namespace UnityEngine
         }
         public static bool operator ==(Object a, Object b) => Same(a, b);
         public static bool operator !=(Object a, Object b) => !Same(a, b);
-        public static implicit operator bool(Object o) => !Same(o, null);
 
-        public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, false);
-        public static Object Instantiate(Object original, Transform parent) => Cloner.Instantiate(original, parent, false);
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Cloner.Instantiate(original, parent, instantiateInWorldSpace);
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Instantiate(original, null, false);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Instantiate(original, parent, false);
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Cloner.Instantiate(original, parent, worldPositionStays);

@@ -124,9 +124,6 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) => S.ints.TryGetValue(key, out int v) ? v : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0f) => S.floats.TryGetValue(key, out float v) ? v : defaultValue;
         public static string GetString(string key, string defaultValue = "") => S.strings.TryGetValue(key, out string v) ? v : defaultValue;
-        public static bool HasKey(string key) => S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key);
-        public static void DeleteKey(string key) { DeleteQuiet(key); Save(); }
-        public static void DeleteAll() { store = new Store(); Save(); }
         public static void Save() => File.WriteAllText(FilePath, JsonSerializer.Serialize(S, new JsonSerializerOptions { WriteIndented = true }));
     }
 
@@ -161,6 +158,5 @@ namespace UnityEngine
     {
         static readonly JsonSerializerOptions Options = new JsonSerializerOptions { IncludeFields = true };
         public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, Options);
-        public static string ToJson(object obj) => JsonSerializer.Serialize(obj, obj.GetType(), Options);
     }
 }

@@ -6,7 +6,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public GameObject[] GetRootGameObjects() => Engine.Roots.ToArray();
     }
 
     public static class SceneManager

@@ -33,7 +33,6 @@ namespace UnityEngine
             get => Quaternion.Normalize360((parentT != null ? parentT.eulerAngles : Vector3.zero) + m_LocalEulerAngles);
             set => m_LocalEulerAngles = value - (parentT != null ? parentT.eulerAngles : Vector3.zero);
         }
-        public Quaternion localRotation { get => Quaternion.Euler(m_LocalEulerAngles); set => m_LocalEulerAngles = value.eulerAngles; }
         public Quaternion rotation { get => Quaternion.Euler(eulerAngles); set => eulerAngles = value.eulerAngles; }
 
         public void SetParent(Transform p) => SetParent(p, true);
