@@ -170,12 +170,12 @@ public static class MenuScene
 
         var dif = Go("Difficulty", p.transform);
         Text("DifficultyTitle", dif.transform, "", "ui_difficulty");
-        var grp = Add<RadioToggles>(dif); // before ChangeDifName: its listeners run first
+        var grp = Add<ToggleGroup>(dif);
         var cd = Add<ChangeDifName>(dif);
         cd.tg1 = Toggle("Easy", dif.transform, "Easy");
         cd.tg2 = Toggle("Medium", dif.transform, "Medium");
         cd.tg3 = Toggle("Hard", dif.transform, "Hard");
-        grp.toggles = new List<Toggle> { cd.tg1, cd.tg2, cd.tg3 };
+        cd.tg1.group = cd.tg2.group = cd.tg3.group = grp;
         cd.tm = Text("DifficultyName", dif.transform);
 
         var lang = Go("LanguagePanel", p.transform);

@@ -1,4 +1,4 @@
-// Stand-in for Unity UI (Selectable, Button, Toggle, Slider), written for this project.
+// Stand-in for Unity UI (Selectable, Button, Toggle, ToggleGroup, Slider), written for this project.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -32,16 +32,36 @@ namespace UnityEngine.UI
         [System.Serializable] public class ToggleEvent : UnityEvent<bool> { }
 
         [SerializeField] bool m_IsOn;
+        [SerializeField] ToggleGroup m_Group;
         public ToggleEvent onValueChanged = new ToggleEvent();
 
         public bool isOn { get => m_IsOn; set => Set(value, true); }
+        public ToggleGroup group { get => m_Group; set => m_Group = value; }
 
         void Set(bool value, bool notify)
         {
             if (m_IsOn == value) return;
             m_IsOn = value;
-            if (notify) onValueChanged.Invoke(value);
+            // In a group the one on stays on, and switching one on switches the others off first.
+            if (m_Group != null && (m_IsOn || !m_Group.AnyTogglesOn()))
+            {
+                m_IsOn = true;
+                m_Group.NotifyToggleOn(this);
+            }
+            if (notify) onValueChanged.Invoke(m_IsOn);
         }
+    }
+
+    // The toggles below it that name it as their group: at most one of them is on.
+    public class ToggleGroup : UIBehaviour
+    {
+        internal void NotifyToggleOn(Toggle on)
+        {
+            foreach (Toggle t in GetComponentsInChildren<Toggle>())
+                if (t != on && t.group == this) t.isOn = false;
+        }
+
+        internal bool AnyTogglesOn() => System.Array.Exists(GetComponentsInChildren<Toggle>(), t => t.group == this && t.isOn);
     }
 
     public class Slider : Selectable
