@@ -122,11 +122,17 @@ public class GameStateController : MonoBehaviour
             }
             MetaDatas.instance.gamestarted++;
         }
-        // 0 gives the human its own colour.
+        // 0 gives the human its own colour. StartPlayer draws the personalities; a resumed game
+        // keeps the ones read from the save.
+        List<int> iaints = AllPlayers.Select(p => p.pd.iaint).ToList();
         perso.StartPlayer(0);
         for (int i = 0; i < IAPlayers.Count; i++)
         {
             IAPlayers[i].StartPlayer(i + 1);
+        }
+        for (int i = 0; load && i < AllPlayers.Count; i++)
+        {
+            AllPlayers[i].pd.iaint = iaints[i];
         }
         PutPer();
         if (!load && PlayerPrefs.GetInt("DoTuto", 1) == 1)

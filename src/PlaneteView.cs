@@ -82,6 +82,7 @@ public class PlaneteView : MonoBehaviour
             Ztop = GameObject.Find("ZTop");
         }
 
+        close.GetComponent<Button>().onClick.RemoveAllListeners();
         close.GetComponent<Button>().onClick.AddListener(() => this.DeZoom());
         if (FindObjectOfType<SecteurView>() != null)
         {

@@ -64,7 +64,7 @@ public class Pub : MonoBehaviour
         if (sd.value < -4.5f)
         {
             sd.value = -6;
-            string s = (4000 * costplus).ToString();
+            string s = Mathf.FloorToInt(4000 * costplus).ToString();
             if (GameStateController.Instance.perso.pd.nextcomfree)
             {
                 s = " 0 ";
@@ -73,7 +73,7 @@ public class Pub : MonoBehaviour
         }
         else if (sd.value < -2)
         {
-            string s = (3000 * costplus).ToString();
+            string s = Mathf.FloorToInt(3000 * costplus).ToString();
             if (GameStateController.Instance.perso.pd.nextcomfree)
             {
                 s = " 0 ";
@@ -84,7 +84,7 @@ public class Pub : MonoBehaviour
         }
         else if (sd.value < 0)
         {
-            string s = (2000 * costplus).ToString();
+            string s = Mathf.FloorToInt(2000 * costplus).ToString();
             if (GameStateController.Instance.perso.pd.nextcomfree)
             {
                 s = " 0 ";
@@ -94,7 +94,7 @@ public class Pub : MonoBehaviour
         }
         else if (sd.value < 2)
         {
-            string s = (2000 * costplus).ToString();
+            string s = Mathf.FloorToInt(2000 * costplus).ToString();
             if (GameStateController.Instance.perso.pd.nextcomfree)
             {
                 s = " 0 ";
@@ -105,7 +105,7 @@ public class Pub : MonoBehaviour
         }
         else if (sd.value < 4.5)
         {
-            string s = (3000 * costplus).ToString();
+            string s = Mathf.FloorToInt(3000 * costplus).ToString();
             if (GameStateController.Instance.perso.pd.nextcomfree)
             {
                 s = " 0 ";
@@ -115,7 +115,7 @@ public class Pub : MonoBehaviour
         }
         else
         {
-            string s = (4000 * costplus).ToString();
+            string s = Mathf.FloorToInt(4000 * costplus).ToString();
             if (GameStateController.Instance.perso.pd.nextcomfree)
             {
                 s = " 0 ";

@@ -44,7 +44,14 @@ public class SituationCardManager : MonoBehaviour
         {
             case situationtypes.money: perso.tune += card.value; break;
             case situationtypes.infamie: perso.infamie += card.value; break;
-            case situationtypes.dayblock: perso.dayblock += card.value; break;
+            case situationtypes.dayblock:
+                perso.dayblock += card.value;
+                // The human's lost days pass at once, as a blocked action's warning passes them.
+                if (!perso.ia)
+                {
+                    GameStateController.Instance.TimePasses();
+                }
+                break;
             case situationtypes.dayconfblock: pla.pd.dayconfblock = card.value; break;
             case situationtypes.daypubblock: pla.pd.daypubblock = card.value; break;
             case situationtypes.dayleveeblock: pla.pd.dayleveeblock = card.value; break;
@@ -60,6 +67,11 @@ public class SituationCardManager : MonoBehaviour
             case situationtypes.analyst: perso.analyst = card.value; break;
             case situationtypes.geopol: perso.geopol = card.value; break;
             case situationtypes.diplomate: perso.diplomate = card.value; break;
+        }
+        // An open planet view shows at once what the card now blocks or allows.
+        if (FindObjectOfType<PlaneteView>() != null)
+        {
+            FindObjectOfType<PlaneteView>().CheckButtons();
         }
         // Situations holds each card index once and SituationsKeyNb, at the same place, how many
         // times it came.

@@ -80,6 +80,14 @@ public class GameTests
     }
 
     [Fact]
+    public void ThePlanetViewsBackGoesToTheSectorHoweverOftenItOpened()
+    {
+        using var h = Game(0);
+        h.Run("click Spiral_Orion", "click Planet1", "click ClosePlanet", "click Planet1", "click ClosePlanet");
+        Assert.Contains("[Planet5]", h.Screen());
+    }
+
+    [Fact]
     public void TripPaysTwoThousandADayPassesTheDaysAndLands()
     {
         using var h = Game(0);
@@ -145,6 +153,17 @@ public class GameTests
         Assert.Contains("J-96\nCredits\n108600", h.Screen());
         Assert.Equal("-3 8 2 -1 9", S(pla.AllLeadersview[0]));
         Assert.Contains("[Rank1] 12\nVotes needed\n12", h.Screen()); // now within the votes needed
+    }
+
+    [Fact]
+    public void CampaignPricesShowTheWholeAmountCharged()
+    {
+        using var h = Game(0);
+        Me.currentPlanet.pd.nbcom = 1; // costplus 1.2: 3000 * 1.2f is 3600.0002 as a float
+        h.Run("click Spiral_Orion", "click Planet1", "click Advertising", "set PubSlider 3", "click Religion");
+        Assert.Contains("2 days for 3600 credits", h.Screen());
+        h.Run("click LaunchCampaign", "wait 1");
+        Assert.Equal(115000 - 3600, Me.tune);
     }
 
     [Fact]

@@ -143,6 +143,20 @@ public class TurnTests
         Assert.Contains("J-92", h.Screen());
     }
 
+    [Fact]
+    public void AResumedGameKeepsTheComputerPlayersPersonalities()
+    {
+        using var h = NewGame();
+        int[] iaints = { 2, 0, 1, 2, 1, 0 };
+        for (int i = 0; i < 6; i++)
+            Gs.AllPlayers[i].pd.iaint = iaints[i];
+        h.Run("click EndTurn", "wait 1", "click Menu", "click SaveAndQuit", "wait 2");
+        h.Restart();
+        h.SkipIntro();
+        h.Run("click Continue", "wait 2");
+        Assert.Equal(iaints, Gs.AllPlayers.Select(p => p.pd.iaint));
+    }
+
     /// <summary>Day, money, the human's planet, the planets' views and the news.</summary>
     static string Seen() => string.Join("|", Gs.Timeingame, Gs.perso.tune, Gs.perso.currentPlanet.name,
         JsonSerializer.Serialize(Gs.map.planetes.Select(p => p.pd), Json), JsonSerializer.Serialize(Gs.alldatas.touslesflux, Json));
@@ -268,7 +282,6 @@ public class TurnTests
     [Theory]
     [InlineData(situationtypes.money)]
     [InlineData(situationtypes.infamie)]
-    [InlineData(situationtypes.dayblock)]
     [InlineData(situationtypes.dayconfblock)]
     [InlineData(situationtypes.daypubblock)]
     [InlineData(situationtypes.dayleveeblock)]
@@ -297,7 +310,7 @@ public class TurnTests
             field.SetValue(target, 1);
         int cards = me.SituationsKeyNb.Sum();
         scm.Resolve(card, me, pla, true);
-        bool adds = kind == situationtypes.money || kind == situationtypes.infamie || kind == situationtypes.dayblock;
+        bool adds = kind == situationtypes.money || kind == situationtypes.infamie;
         Assert.Equal(flag ? true : adds ? 1 + card.value : card.value, field.GetValue(target));
         Assert.Equal(cards + 1, me.SituationsKeyNb.Sum());
         Assert.Equal(FluxTag.actu0, Gs.alldatas.touslesflux.Last().tag);
@@ -310,6 +323,30 @@ public class TurnTests
         string name = kind == situationtypes.money ? "tune" : kind.ToString();
         object target = typeof(PlaneteData).GetField(name) != null ? pla.pd : me.pd;
         return (target, target.GetType().GetField(name));
+    }
+
+    [Fact]
+    public void TheBreakdownCardPassesItsTwoDaysOnce()
+    {
+        using var h = NewGame();
+        var scm = Object.FindObjectOfType<SituationCardManager>();
+        scm.SpitAcard(Gs.perso, Gs.perso.currentPlanet, scm.AllEvents.FindIndex(c => c.type == situationtypes.dayblock));
+        h.Run("wait 1", "click CardPanelSit(Clone)");
+        Assert.Equal(98, Gs.Timeingame);
+        EndTurns(h, 1);
+        Assert.Equal(97, Gs.Timeingame);
+    }
+
+    [Fact]
+    public void ABlockingCardBlocksTheOpenPlanetViewAtOnce()
+    {
+        using var h = NewGame();
+        var scm = Object.FindObjectOfType<SituationCardManager>();
+        h.Run("click Spiral_Orion", "wait 1", "click Planet1", "wait 1");
+        scm.SpitAcard(Gs.perso, Gs.perso.currentPlanet, scm.AllEvents.FindIndex(c => c.type == situationtypes.dayconfblock));
+        h.Run("click CardPanelSit(Clone)", "click Conference", "wait 2");
+        Assert.Contains("[CardPanel(Clone)] Unavailable", h.Screen());
+        Assert.Equal(100, Gs.Timeingame);
     }
 
     [Fact]
