@@ -297,7 +297,10 @@ public class MainPrefabs
         return p;
     }
 
-    /// <summary>Six rows (a leader's vote logo and score) and the threshold marker, all siblings.</summary>
+    /// <summary>
+    /// Six rows (a leader's vote logo and score) and the threshold marker, all siblings. A row's
+    /// InfoLeader is there for AnimMe only: its number would be a place in the overall standings.
+    /// </summary>
     RankingOnPlanete Ranking(Transform parent)
     {
         var go = At(Go("Ranking", parent), 0.72f, 0.25f, 0.98f, 0.95f);
@@ -313,9 +316,6 @@ public class MainPrefabs
             float y = 1 - 0.14f * k;
             var row = At(Button("Rank" + k, go.transform), 0, y, 1, y + 0.12f);
             var il = Add<InfoLeader>(row.gameObject);
-            il.leadetint = k - 1;
-            Set(il, "infoPanel", LeaderCard);
-            Listen(row.onClick, il, "OnClick");
             var frame = At(Image("VoteFrame" + k, row.transform), 0, 0, 0.3f, 1);
             rop.votes.Add(Image("Vote" + k, frame.transform));
             var bar = At(Image("ScoreBar" + k, row.transform), 0.35f, 0, 1, 1);
@@ -616,7 +616,8 @@ public class MainPrefabs
     /// second later), a text, the conference card (Tuto15: follows the conference), the three
     /// advisors (several copies), the dirty tricks (the copy keeps its own listener), the news
     /// button (Tuto20: waits for no RoBot), end of turn, then back twice so the galaxy map shows
-    /// when the last step ends (TutoManager then looks for the Map). Each step also has TutoNext.
+    /// when the last step ends (TutoManager then looks for the Map). Only the steps with no other
+    /// way to end have TutoNext: the robot, the text and the dirty tricks.
     /// </summary>
     GameObject TutoManagerPrefab()
     {
@@ -672,8 +673,10 @@ public class MainPrefabs
             var bubble = At(Image("TutoBubble", p.transform), 0.6f, 0.55f, 0.95f, 0.8f);
             t.tm = Text("TutoText", bubble.transform);
         }
-        var next = Btn("TutoNext", p.transform, "ui_plus", t, "DoDestroy", 0.82f, 0.46f, 0.95f, 0.53f);
-        t.BackWindow = next;
+        if (name == "Tuto1" || name == "Tuto6" || name == "Tuto18")
+        {
+            t.BackWindow = Btn("TutoNext", p.transform, "ui_plus", t, "DoDestroy", 0.82f, 0.46f, 0.95f, 0.53f);
+        }
         t.tocopy = tocopy;
         t.tocopymultiple = multiple != null ? new List<string>(multiple) : new List<string>();
         t.LightOn = light;

@@ -288,6 +288,9 @@ public class GameTests
     public void LeadersPanelShowsARivalsNewsAndInfoOpensALeadersCard()
     {
         using var h = Game(0);
+        h.Run("click Spiral_Orion", "click Planet1", "click Rank1", "click Rank2");
+        Assert.Null(Commands.Find("LeaderCard(Clone)")); // no ranking row opens another leader's card
+        h.Run("click ClosePlanet", "click Back");
         IEnumerable<Flux> RivalNews() => FluxStock.Instance.touslesflux.Where(f => (int)f.tag > 0 && (int)f.tag < 6);
         for (int i = 0; i < 30 && !RivalNews().Any(); i++)
             h.Run("click EndTurn", "click EventCardPanel(Clone)");

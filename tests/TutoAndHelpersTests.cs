@@ -44,6 +44,7 @@ public class TutoAndHelpersTests
         h.Wait(0.3f);
         Assert.NotEqual(a0, Alpha("TutoLighter(Clone)"));
         Assert.InRange(Alpha("TutoLighter(Clone)"), 0.2f, 1f);
+        Assert.DoesNotContain("[TutoNext]", h.Screen()); // only the robot, the text and the dirty tricks offer Next
         h.Run("click Spiral_Orion(Clone)", "wait 1");
         Assert.Contains("[Planet1]", h.Screen());
 
@@ -72,7 +73,8 @@ public class TutoAndHelpersTests
         // 8-9: after the conference a situation card, then the advisors' copies (one opens the analyst's warning), the dirty tricks
         Assert.Contains("[CardPanelSit(Clone)]", h.Screen());
         Assert.Contains("[Analyste(Clone)] Analyst", h.Screen());
-        Assert.Contains("\nAdvisors help: analyst, geopolitician, diplomat.\n[TutoNext]", h.Screen());
+        Assert.Contains("\nAdvisors help: analyst, geopolitician, diplomat.", h.Screen());
+        Assert.DoesNotContain("[TutoNext]", h.Screen());
         h.Run("click CardPanelSit(Clone)", "click Analyste(Clone)", "wait 1");
         Assert.Contains("[CardPanel(Clone)] Unavailable Analyst: not available yet.", h.Screen());
         Assert.Contains("[Stratege(Clone)] Dirty tricks\nDirty tricks hurt rivals. Don't get caught!", h.Screen());
@@ -83,9 +85,8 @@ public class TutoAndHelpersTests
         h.Run("click Gotojournalnoir(Clone)", "wait 2");
         Assert.Contains("[CloseInfo]", h.Screen());
         Assert.Contains("[EndTurn(Clone)] End turn\nEnd your turn to pass a day. Lead the most planets on day 0!", h.Screen());
-        // one day, or as many as a situation card blocked (the conference's may be "Engine failure": 2)
         var gs = GameStateController.Instance;
-        int day = gs.Timeingame - System.Math.Max(1, gs.perso.dayblock);
+        int day = gs.Timeingame - 1;
         h.Run("click CloseInfo", "click EndTurn(Clone)", "wait 2");
         Assert.Equal(day, gs.Timeingame);
 
@@ -98,6 +99,8 @@ public class TutoAndHelpersTests
         Assert.Null(Object.FindObjectOfType<TutoManager>());
         h.Run("click Analyste", "wait 1");
         Assert.Contains("[CloseAnalyst]", h.Screen());
+        h.Run("click CloseAnalyst", "click Menu", "click SaveAndQuit", "wait 2");
+        Assert.True(System.IO.File.Exists(System.IO.Path.Combine(h.Folder, "xmlsave.xml")));
 
         // with the option off, no tutorial starts
         h.Restart();
