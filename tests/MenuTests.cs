@@ -62,10 +62,16 @@ public class MenuTests
     {
         using var h = new Harness();
         h.SkipIntro();
-        h.Run("click Options", "click Music", "set MusicVolume 0.3", "click Effects", "set EffectsVolume 0.6", "click Tutorial");
-        Assert.False(AudioManager.instance.musicSource.enabled);
-        Assert.False(AudioManager.instance.efxSource.enabled);
-        Assert.Equal(0.3f, AudioManager.instance.musicSource.volume);
+        AudioManager audio = AudioManager.instance;
+        h.Run("click Options", "set MusicVolume 0.3"); // each change is heard before the next one
+        Assert.Equal(0.3f, audio.musicSource.volume);
+        h.Run("click Music");
+        Assert.False(audio.musicSource.enabled);
+        h.Run("set EffectsVolume 0.6");
+        Assert.Equal(0.6f, audio.efxSource.volume);
+        h.Run("click Effects");
+        Assert.False(audio.efxSource.enabled);
+        h.Run("click Tutorial");
         h.Restart();
         h.SkipIntro();
         h.Run("click Options");
@@ -84,6 +90,29 @@ public class MenuTests
         h.SkipIntro();
         h.Run("click Options");
         Assert.Contains("[Hard] (on) Hard\nHard", h.Screen());
+    }
+
+    [Theory]
+    [InlineData("Easy", false)]
+    [InlineData("Hard", true)]
+    public void OnlyAboveEasyDoTheComputerPlayersTrickTheLeadingHuman(string difficulty, bool tricks)
+    {
+        using var h = new Harness();
+        Random.InitState(5);
+        h.SkipIntro();
+        h.Run("click Options", "click " + difficulty, "click Tutorial", "click Close");
+        h.StartGame(0);
+        var gs = GameStateController.Instance;
+        foreach (Planete pla in gs.map.planetes) // the human matches every planet: it leads
+            pla.AllLeadersview[0] = pla.Personnalview;
+        int hits = 0;
+        for (int i = 0; i < 30; i++)
+        {
+            h.Run("click EndTurn", "wait 0.3", "click EventCardPanel(Clone)", "click CardPanel(Clone)");
+            hits += gs.lasthitonplayer == 0 ? 1 : 0;
+        }
+        Assert.Equal(gs.perso, gs.list[0].Key);
+        Assert.Equal(tricks, hits > 0);
     }
 
     [Fact]
