@@ -630,7 +630,7 @@ public class MainPrefabs
         Add<Clignote2>(big).bigger = true;
         Add<SoftMaskScript>(big);
 
-        var robot = Step("Tuto1", "tuto01", "", null, false, lighter);
+        var robot = Step("Tuto1", "tuto01", "", null, false, lighter, true);
         var dr = Add<DestroyRobot>(robot);
         dr.img1 = robot.GetComponent<Tuto>().tm.transform.parent.gameObject;
         var rob = At(Image("TutoRobot", robot.transform), 0.1f, 0.2f, 0.3f, 0.6f);
@@ -649,10 +649,10 @@ public class MainPrefabs
             Step("Tuto4", "tuto03", "CurrentPlanete", null, true, lighter),
             Step("Tuto5", "tuto04", "FuckingSlider", null, true, lighter),
             Step("Tuto14", "tuto05", "Conference", null, true, lighter),
-            Step("Tuto6", "tuto09", "", null, false, lighter),
+            Step("Tuto6", "tuto09", "", null, false, lighter, true),
             Step("Tuto15", null, "Dragger", null, true, big),
             Step("Tuto17", "tuto06", "", new[] { "Analyste", "Geopolitique", "Diplomatie" }, true, lighter),
-            Step("Tuto18", "tuto07", "Stratege", null, true, lighter),
+            Step("Tuto18", "tuto07", "Stratege", null, true, lighter, true),
             Step("Tuto20", "ui_news", "", new[] { "Gotojournalnoir" }, true, lighter),
             Step("Tuto21", "tuto08", "EndTurn", null, true, lighter),
             Step("Tuto22", "ui_back", "Back", null, true, lighter),
@@ -661,7 +661,7 @@ public class MainPrefabs
         return tm;
     }
 
-    GameObject Step(string name, string key, string tocopy, string[] multiple, bool light, GameObject lighter)
+    GameObject Step(string name, string key, string tocopy, string[] multiple, bool light, GameObject lighter, bool next = false)
     {
         var p = Prefab(name);
         var t = Add<Tuto>(p);
@@ -673,7 +673,7 @@ public class MainPrefabs
             var bubble = At(Image("TutoBubble", p.transform), 0.6f, 0.55f, 0.95f, 0.8f);
             t.tm = Text("TutoText", bubble.transform);
         }
-        if (name == "Tuto1" || name == "Tuto6" || name == "Tuto18")
+        if (next)
         {
             t.BackWindow = Btn("TutoNext", p.transform, "ui_plus", t, "DoDestroy", 0.82f, 0.46f, 0.95f, 0.53f);
         }
