@@ -93,6 +93,40 @@ public class Commands
 
     static string Missing(string name) => "no such object on screen: " + name;
 
+    /// <summary>
+    /// Where Unity's GraphicRaycaster sends the pointer: the topmost active raycast-target graphic at a point
+    /// (later in hierarchy order is on top). The player points at the object's centre or, when that is
+    /// covered, at the first point of a 5 x 5 grid over it that reaches it. Null when a point reaches the
+    /// object or one of its children, else the line that says what covers its centre.
+    /// </summary>
+    static string Covered(string name, GameObject go)
+    {
+        var targets = Hierarchy().Select(g => g.GetComponent<Graphic>()).Where(gr => gr != null && gr.raycastTarget && gr.IsActive()).ToList();
+        var rt = (RectTransform)go.transform;
+        GameObject centre = null;
+        for (int k = -1; k < 25; k++)
+        {
+            Vector2 f = k < 0 ? new Vector2(0.5f, 0.5f) : new Vector2((k % 5 + 0.5f) / 5, (k / 5 + 0.5f) / 5);
+            Vector2 at = Corner(rt) + Vector2.Scale(rt.rect.size, f);
+            var top = targets.LastOrDefault(gr => Inside(gr.rectTransform, at));
+            for (var t = top != null ? top.transform : null; t != null; t = t.parent)
+                if (t.gameObject == go)
+                    return null;
+            if (k < 0 && top != null)
+                centre = top.gameObject;
+        }
+        return centre != null ? name + " is covered by " + centre.name : name + " takes no pointer";
+    }
+
+    /// <summary>The bottom left corner of the rect on the screen.</summary>
+    static Vector2 Corner(RectTransform rt) => (Vector2)rt.position + rt.rect.position;
+
+    static bool Inside(RectTransform rt, Vector2 p)
+    {
+        Vector2 o = Corner(rt), size = rt.rect.size;
+        return p.x >= o.x && p.y >= o.y && p.x <= o.x + size.x && p.y <= o.y + size.y;
+    }
+
     static PointerEventData Ped(Vector2 pos)
     {
         return new PointerEventData(EventSystem.current) { position = pos };
@@ -103,6 +137,9 @@ public class Commands
         var go = Find(name);
         if (go == null)
             return Missing(name);
+        string covered = Covered(name, go);
+        if (covered != null)
+            return covered;
         bool done = false;
         var b = go.GetComponent<Button>();
         if (b != null)
@@ -134,6 +171,9 @@ public class Commands
         var s = go.GetComponent<Slider>();
         if (s == null)
             return name + " is not a slider";
+        string covered = Covered(name, go);
+        if (covered != null)
+            return covered;
         if (!float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out float v))
             return "not a number: " + value;
         s.value = v;
@@ -151,6 +191,9 @@ public class Commands
         if (go.GetComponents<IBeginDragHandler>().Length + go.GetComponents<IDragHandler>().Length
             + go.GetComponents<IEndDragHandler>().Length == 0)
             return name + " cannot be dragged";
+        string covered = Covered(name, go);
+        if (covered != null)
+            return covered;
         Vector2 a = go.transform.position, b = to.transform.position;
         var ped = Ped(a);
         foreach (var h in go.GetComponents<IBeginDragHandler>())
@@ -172,6 +215,10 @@ public class Commands
         var go = Find(name);
         if (go == null)
             return Missing(name);
+        // leaving needs no raycast: the pointer goes elsewhere
+        string covered = enter ? Covered(name, go) : null;
+        if (covered != null)
+            return covered;
         var ped = Ped(go.transform.position);
         int n = 0;
         if (enter)

@@ -329,7 +329,10 @@ public class MainPrefabs
     GameObject SectorView(string name, Vector2[] pos)
     {
         var p = Prefab(name);
-        Img(p).color = new Color(0, 0, 0, 0.2f);
+        // a tint: a click beside the planets reaches the galaxy backdrop (RaycastMask), which zooms out
+        var tint = Img(p);
+        tint.color = new Color(0, 0, 0, 0.2f);
+        tint.raycastTarget = false;
         var sv = Add<SecteurView>(p);
         sv.buts = new List<Button>();
         for (int k = 0; k < pos.Length; k++)
@@ -510,7 +513,9 @@ public class MainPrefabs
         var head = At(Go("NewsHeader", p.transform), 0.02f, 0.9f, 0.48f, 0.95f);
         Set(ip, "tm", Text("NewsTitle", head.transform, "", "ui_news"));
         Set(ip, "fluxinfo", At(Go("NewsList", p.transform), 0.02f, 0.05f, 0.48f, 0.9f).GetComponent<RectTransform>());
-        Set(ip, "plan", At(Go("PlanetList", p.transform), 0.52f, 0.05f, 0.98f, 0.95f).GetComponent<RectTransform>());
+        var plan = At(Go("PlanetList", p.transform), 0.52f, 0.05f, 0.98f, 0.95f);
+        Add<VerticalLayoutGroup>(plan);
+        Set(ip, "plan", plan.GetComponent<RectTransform>());
         Set(ip, "flux", news);
         Set(ip, "planeteinfo", row);
         Set(ip, "sectorname", header);
@@ -621,12 +626,15 @@ public class MainPrefabs
     /// </summary>
     GameObject TutoManagerPrefab()
     {
+        // the highlighters let the pointer through to the copies they light
         var lighter = Prefab("TutoLighter");
         Img(lighter).color = new Color(1, 1, 0, 0.8f);
+        lighter.GetComponent<Image>().raycastTarget = false;
         Add<Clignote2>(lighter);
         Add<SoftMaskScript>(lighter);
         var big = Prefab("TutoLighterBig");
         Img(big).color = new Color(1, 1, 0, 0.8f);
+        big.GetComponent<Image>().raycastTarget = false;
         Add<Clignote2>(big).bigger = true;
         Add<SoftMaskScript>(big);
 

@@ -9,7 +9,7 @@ using static MainPrefabs;
 
 /// <summary>
 /// The Main scene (the campaign), as the editor's scene file would hold it. PassParam comes from the Menu.
-/// Canvas children: 0 Fond (background, Menunoir), 1 ZTop (top bar), 2 UI (0 SecteurDealer, 1 Map, then
+/// Canvas children: 0 Fond (background, Menunoir with the Menu button), 1 ZTop (top bar), 2 UI (0 SecteurDealer, 1 Map, then
 /// the planet view), 3 ClickBlock; panels are instantiated after them (MoveToPanel puts its UnderPanel
 /// under Canvas child 2's child 0).
 /// </summary>
@@ -56,8 +56,12 @@ public static class MainScene
         var galaxieClick = Add<RaycastMask>(galaxie);
         var menunoir = At(Image("Menunoir", fond.transform), 0, 0.92f, 1, 1);
         menunoir.color = Color.black;
+        // the top bar's backdrop, holding the Menu button: each tutorial step copies it over its shade, so
+        // the menu stays at hand; the bar itself lets the pointer through to the copies below it
+        menunoir.raycastTarget = false;
         var backdrop = Image("SectorBackdrop", fond.transform);
         backdrop.color = new Color(0, 0, 0, 0.5f);
+        backdrop.raycastTarget = false; // a dimmer: the galaxy backdrop under it stays clickable
         backdrop.gameObject.SetActive(false);
 
         // 1: top bar
@@ -81,7 +85,7 @@ public static class MainScene
         Listen(back.onClick, toggleMap, "OnClickDeZoom");
         Listen(galaxieClick.onMyOwnEvent, toggleMap, "OnClickDeZoom");
         Add<Endturn>(At(Button("EndTurn", ztop, "ui_endturn"), 0.78f, 0.1f, 0.88f, 0.9f).gameObject);
-        var menu = At(Button("Menu", ztop, "ui_menu"), 0.9f, 0.1f, 0.99f, 0.9f);
+        var menu = At(Button("Menu", menunoir.transform, "ui_menu"), 0.9f, 0.1f, 0.99f, 0.9f);
         var ob = Add<OptionButton>(menu.gameObject);
         Set(ob, "infoPanel", P.SaveAndQuit);
         Listen(menu.onClick, ob, "OnClick");

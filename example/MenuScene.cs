@@ -1,9 +1,11 @@
 using System.Collections.Generic;
+using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Video;
 using static Build;
+using static MainPrefabs;
 
 /// <summary>
 /// The Menu scene and the prefabs its scripts instantiate, as the editor files would hold them.
@@ -79,7 +81,7 @@ public static class MenuScene
     /// <summary>The main menu: StartPanel instantiates it after the intro, ChooseCharac after its back button.</summary>
     static GameObject MenuPrefab()
     {
-        var menu = Engine.NewPrefab("Menu");
+        var menu = Prefab("Menu");
         var img = Add<Image>(menu);
         img.sprite = Engine.BlankSprite("Menu");
         var quit = Add<seizeneuf>(menu);
@@ -115,6 +117,7 @@ public static class MenuScene
         var fbo = Add<OptionButton>(fb.gameObject);
         Set(fbo, "infoPanel", FacebookPanel());
         Listen(fb.onClick, fbo, "OnClick");
+        Rows(0.4f, 0.6f, 0.75f, 0.08f, ng, cont, opt, ach, q, fb);
 
         Set(sng, "ChooseCharac", ChooseCharacPrefab(menu, clickblock));
         return menu;
@@ -123,9 +126,9 @@ public static class MenuScene
     /// <summary>An info panel root: a backdrop with a title.</summary>
     static GameObject Panel(string name, string titleKey)
     {
-        var p = Engine.NewPrefab(name);
+        var p = Prefab(name);
         Add<Image>(p).sprite = Engine.BlankSprite(name);
-        Text("Title", p.transform, "", titleKey);
+        At(Text("Title", p.transform, "", titleKey), 0.3f, 0.88f, 0.7f, 0.96f);
         return p;
     }
 
@@ -133,6 +136,7 @@ public static class MenuScene
     static GameObject FacebookPanel()
     {
         var p = Panel("FacebookPanel", null);
+        int k = 0;
         foreach (var m in new Facebook.Unity.Example.MenuBase[] { Add<Facebook.Unity.Example.AccessTokenMenu>(Go("AccessTokenMenu", p.transform)),
             Add<Facebook.Unity.Example.AppEvents>(Go("AppEvents", p.transform)), Add<Facebook.Unity.Example.AppLinks>(Go("AppLinks", p.transform)) })
         {
@@ -145,6 +149,8 @@ public static class MenuScene
             var gui = Add<MenuGui>(m.gameObject);
             gui.menu = m;
             gui.text = Text("Status", m.transform);
+            At(m, 0.04f + 0.32f * k, 0.12f, 0.32f + 0.32f * k++, 0.85f);
+            Rows(0, 1, 1, 0.1f, m.transform.Cast<Component>().ToArray());
         }
         CloseButton(p);
         return p;
@@ -153,7 +159,7 @@ public static class MenuScene
     /// <summary>The panel's last child: a Close button that destroys the panel.</summary>
     static void CloseButton(GameObject p)
     {
-        var close = Button("Close", p.transform, "ui_close");
+        var close = At(Button("Close", p.transform, "ui_close"), 0.4f, 0.02f, 0.6f, 0.09f);
         Listen(close.onClick, Add<Destroy>(p), "Destoy");
     }
 
@@ -167,9 +173,10 @@ public static class MenuScene
         o.effect = Toggle("Effects", p.transform, "ui_effects");
         o.effectval = Slider("EffectsVolume", p.transform, 0, 1, false);
         o.tuto = Toggle("Tutorial", p.transform, "ui_tutorial");
+        Rows(0.05f, 0.3f, 0.85f, 0.1f, o.music, o.musicval, o.effect, o.effectval, o.tuto);
 
-        var dif = Go("Difficulty", p.transform);
-        Text("DifficultyTitle", dif.transform, "", "ui_difficulty");
+        var dif = At(Go("Difficulty", p.transform), 0.35f, 0.35f, 0.6f, 0.85f);
+        var difTitle = Text("DifficultyTitle", dif.transform, "", "ui_difficulty");
         var grp = Add<ToggleGroup>(dif);
         var cd = Add<ChangeDifName>(dif);
         cd.tg1 = Toggle("Easy", dif.transform, "Easy");
@@ -177,12 +184,13 @@ public static class MenuScene
         cd.tg3 = Toggle("Hard", dif.transform, "Hard");
         cd.tg1.group = cd.tg2.group = cd.tg3.group = grp;
         cd.tm = Text("DifficultyName", dif.transform);
+        Rows(0, 1, 1, 0.2f, difTitle, cd.tg1, cd.tg2, cd.tg3, cd.tm);
 
-        var lang = Go("LanguagePanel", p.transform);
+        var lang = At(Go("LanguagePanel", p.transform), 0.65f, 0.1f, 0.95f, 0.85f);
         var lm = Add<LaguageManager>(lang);
         // child 0: the button showing the chosen language's flag; it opens the list again
-        lm.main = Button("Language", lang.transform, "ui_language");
-        var list = Go("LanguageList", lang.transform);
+        lm.main = At(Button("Language", lang.transform, "ui_language"), 0, 0.9f, 1, 1);
+        var list = At(Go("LanguageList", lang.transform), 0, 0, 1, 0.88f);
         lm.parent = list;
         Listen(lm.main.onClick, list, "SetActive", true);
         lm.langs = new List<string>(Langs);
@@ -194,6 +202,7 @@ public static class MenuScene
             Text("Text", b.transform, LangNames[i]);
             lm.buts.Add(b);
         }
+        Rows(0, 1, 1, 1f / Langs.Length, lm.buts.ToArray());
         CloseButton(p);
         return p;
     }
@@ -221,14 +230,15 @@ public static class MenuScene
     /// <summary>Leader choice: six leader buttons side by side; "main" (the detail) takes the place of the chosen one.</summary>
     static GameObject ChooseCharacPrefab(GameObject menu, GameObject clickblock)
     {
-        var p = Engine.NewPrefab("ChooseCharac");
+        var p = Prefab("ChooseCharac");
         var cc = Add<ChooseCharac>(p);
         Add<MiniSituationManager>(p).AllEvents = new List<SitCard>(GameData.SitCards);
         cc.leaders = new List<Leader>(GameData.Leaders);
         cc.mainmenu = menu;
         cc.clickblock = clickblock;
 
-        var row = Go("Leaders", p.transform);
+        var row = At(Go("Leaders", p.transform), 0.02f, 0.2f, 0.98f, 0.95f);
+        Add<HorizontalLayoutGroup>(row);
         cc.boutons = new List<Button>();
         cc.noms = new List<TextMeshProUGUI>();
         cc.imgleads = new List<Image>();
@@ -237,13 +247,14 @@ public static class MenuScene
             var b = Button("Leader" + i, row.transform);
             Add<LayoutElement>(b.gameObject);
             cc.imgleads.Add(Image("Face", b.transform));
-            cc.noms.Add(Text("Name", b.transform));
+            cc.noms.Add(At(Text("Name", b.transform), 0, 0, 1, 0.15f));
             cc.boutons.Add(b);
         }
 
         // the detail, among the leader buttons
         var main = Go("Detail", row.transform, false);
         Add<LayoutElement>(main);
+        Add<HorizontalLayoutGroup>(main);
         cc.main = main.transform;
         var left = Go("Left", main.transform);
         cc.mainleft = left.GetComponent<RectTransform>();
@@ -251,17 +262,17 @@ public static class MenuScene
         cc.Custom = Button("Portrait", frame.transform);
         var right = Go("Right", main.transform);
         cc.mainright = right.GetComponent<RectTransform>();
-        cc.logo = Image("Logo", right.transform);
-        cc.nametxt = Text("LeaderName", right.transform);
-        cc.race = Text("Race", right.transform);
-        cc.desc = Text("Description", right.transform);
-        cc.sitimage = Image("Situation", right.transform);
-        cc.tmp = Text("SituationText", right.transform);
-        cc.Choose = Button("Choose", right.transform, "ui_choose");
-        var close = Button("Close", right.transform, "ui_close");
+        cc.logo = At(Image("Logo", right.transform), 0.05f, 0.85f, 0.3f, 0.98f);
+        cc.nametxt = At(Text("LeaderName", right.transform), 0.35f, 0.85f, 1, 0.98f);
+        cc.race = At(Text("Race", right.transform), 0.05f, 0.75f, 1, 0.85f);
+        cc.desc = At(Text("Description", right.transform), 0.05f, 0.5f, 1, 0.75f);
+        cc.sitimage = At(Image("Situation", right.transform), 0.05f, 0.3f, 0.3f, 0.5f);
+        cc.tmp = At(Text("SituationText", right.transform), 0.35f, 0.3f, 1, 0.5f);
+        cc.Choose = At(Button("Choose", right.transform, "ui_choose"), 0.05f, 0.05f, 0.45f, 0.2f);
+        var close = At(Button("Close", right.transform, "ui_close"), 0.55f, 0.05f, 0.95f, 0.2f);
         Listen(close.onClick, cc, "DoClose");
 
-        cc.Backbutton = Button("Back", p.transform, "ui_back");
+        cc.Backbutton = At(Button("Back", p.transform, "ui_back"), 0.02f, 0.03f, 0.15f, 0.15f);
         Listen(cc.Backbutton.onClick, cc, "Destoy");
 
         var gray = Engine.NewPrefab("Gray");

@@ -139,6 +139,22 @@ public class GameTests
     }
 
     [Fact]
+    public void AnswersTypedDuringAnAnswersSequenceAreRefused()
+    {
+        using var h = Game(0);
+        h.Run("click Spiral_Orion", "click Planet1", "click Conference", "wait 1");
+        for (int i = 1; i <= 6; i++)
+        {
+            Assert.Contains(i + "/6\n", h.Screen());
+            Assert.Contains("[NSPP] Joker 2", h.Screen());
+            // the answer's blink, and after the sixth the end of the conference, are behind the click blocker
+            Assert.Equal("Oui is covered by ClickBloc(Clone)\nNSPP is covered by ClickBloc(Clone)", h.Run("click Oui", "click Oui", "click NSPP"));
+            h.Wait(2);
+        }
+        Assert.Equal(99, G.Timeingame);
+    }
+
+    [Fact]
     public void CampaignPaysMovesTheChosenStatsAndPassesItsDays()
     {
         using var h = Game(0);
@@ -176,7 +192,7 @@ public class GameTests
         Assert.Contains("J-99\nCredits\n116300", h.Screen());
         h.Run("click LargeFundraiser", "wait 1");
         Assert.Contains("J-96\nCredits\n121175", h.Screen());
-        h.Run("click MediumFundraiser", "wait 1", "click SmallFundraiser", "wait 1");
+        h.Run("click MediumFundraiser", "wait 1", "click EventCardPanel(Clone)", "click SmallFundraiser", "wait 1");
         Assert.Contains("J-93\nCredits\n123125", h.Screen());
         Assert.Contains("[SmallFundraiser] Party bigwigs: +0", h.Screen());
     }
@@ -187,6 +203,7 @@ public class GameTests
         using var h = Game(0);
         h.Run("click Stratege");
         Assert.Contains("Strategist: not available yet.", h.Screen());
+        h.Run("click CardPanel(Clone)");
         Until(h, 80);
         h.Run("click Stratege");
         int price = int.Parse(Object.FindObjectOfType<BadPanel>().costs[5].text); // an event may cut it
@@ -202,6 +219,10 @@ public class GameTests
                 Assert.Equal(20, rival.dayblock);
             else // caught
                 Assert.Equal((12 + Me.ld.number, 30), ((int)news.tag, Me.dayblock));
+            // the notice closed: the jail days pass and the panel closes; the news cards that come are closed, the top one first
+            h.Run("click Fastinfo(Clone)", "wait 2", "click EventCardPanel(Clone)#2", "click EventCardPanel(Clone)");
+            if (Object.FindObjectOfType<BadPanel>() == null)
+                h.Run("click Stratege");
         }
         h.Run("click CloseTricks", "click Stratege");
         Assert.Contains("Not enough credits!", h.Screen());
@@ -372,9 +393,10 @@ public class GameTests
         int tune = Me.tune;
         h.Run("click SmearCampaign", "click Rival1");
         Assert.Equal(tune - int.Parse(prices.Split(' ')[4]), Me.tune);
-        // the card gone, the prices are back
+        // the card gone, the prices are back (once the notice, and any jail days, are over)
+        h.Run("click Fastinfo(Clone)", "wait 2", "click EventCardPanel(Clone)", "click CloseTricks");
         PutEvent(null);
-        h.Run("click CloseTricks", "click Stratege");
+        h.Run("click Stratege");
         Assert.Equal("30000", Object.FindObjectOfType<BadPanel>().costs[4].text);
     }
 

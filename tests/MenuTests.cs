@@ -108,7 +108,7 @@ public class MenuTests
         int hits = 0;
         for (int i = 0; i < 30; i++)
         {
-            h.Run("click EndTurn", "wait 0.3", "click EventCardPanel(Clone)", "click CardPanel(Clone)");
+            h.Run("click EndTurn", "wait 0.3", "click EventCardPanel(Clone)", "click CardPanel(Clone)", "click Fastinfo(Clone)");
             hits += gs.lasthitonplayer == 0 ? 1 : 0;
         }
         Assert.Equal(gs.perso, gs.list[0].Key);

@@ -58,7 +58,9 @@ public class TurnTests
         Assert.Equal(6000, ais[0].tune); // broke: raises funds and does nothing else
         for (int i = 1; i < ais.Count; i++)
             Assert.NotEqual(tunes[i], ais[i].tune); // a campaign costs 200, a trip 2000 a day
-        EndTurns(h, 7);
+        EndTurns(h, 4);
+        h.Run("click EventCardPanel(Clone)");
+        EndTurns(h, 3);
         Assert.Contains("J-92", h.Screen());
         Assert.All(ais, p => Assert.True(p.pd.kmp > 0)); // after three conferences at most, each travels
     }
@@ -100,7 +102,7 @@ public class TurnTests
     {
         using var h = NewGame(5);
         for (int i = 0; i < 100 && Gs.Timeingame > 0; i++)
-            h.Run("click EndTurn", "wait 0.1");
+            h.Run("click EndTurn", "wait 0.1", "click EventCardPanel(Clone)");
         h.Wait(1);
         string[] pages = { "Final result", "Grand electors", "Voters", "Campaign popularity", "Distance travelled" };
         Assert.Contains("New chancellor: /  / " + Names[Gs.list[0].Key.ld.number] + "\n" + pages[0], h.Screen());
@@ -117,7 +119,7 @@ public class TurnTests
     {
         using var h = new Harness();
         h.StartGame(0); // the tutorial is on by default
-        h.Run("click Menu", "click SaveAndQuit", "wait 2");
+        h.Run("click Menu#2", "click SaveAndQuit", "wait 2"); // the tutorial step's copy of the menu
         Assert.Equal("Main", SceneManager.GetActiveScene().name);
         Assert.False(File.Exists(SavePath(h)));
         h.Run("click Quit", "wait 2"); // leaves without saving
@@ -133,7 +135,7 @@ public class TurnTests
         {
             EndTurns(h, days);
             string game = Seen();
-            h.Run("click Menu", "click SaveAndQuit", "wait 2");
+            h.Run("click EventCardPanel(Clone)", "click Menu", "click SaveAndQuit", "wait 2");
             Assert.Equal("Menu", SceneManager.GetActiveScene().name);
             h.Restart();
             h.SkipIntro();
@@ -192,7 +194,7 @@ public class TurnTests
         h.Run("click Nebula_Cygnus", "wait 1", "click Planet2", "wait 1", "click Travel", "wait 1", "click Go", "wait 0.5");
         Assert.Equal(GameData.SoundEffects[1].name, efx.clip.name); // the jump's sound, silent
         Assert.False(efx.isPlaying);
-        h.Run("wait 5", "click Menu", "click Quit", "wait 1");
+        h.Run("wait 5", "click TravelVideo(Clone)", "click Menu", "click Quit", "wait 1");
         h.SkipIntro();
         h.Wait(2);
         Assert.Equal(GameData.Musics[0], music.clip.name);

@@ -75,10 +75,12 @@ public class TutoAndHelpersTests
         Assert.Contains("[Analyste(Clone)] Analyst", h.Screen());
         Assert.Contains("\nAdvisors help: analyst, geopolitician, diplomat.", h.Screen());
         Assert.DoesNotContain("[TutoNext]", h.Screen());
-        h.Run("click CardPanelSit(Clone)", "click Analyste(Clone)", "wait 1");
+        // the cards and panels opened during the tutorial stay under its steps' shade until it ends
+        Assert.Equal("CardPanelSit(Clone) is covered by TutoShade", h.Run("click CardPanelSit(Clone)"));
+        h.Run("click Analyste(Clone)", "wait 1");
         Assert.Contains("[CardPanel(Clone)] Unavailable Analyst: not available yet.", h.Screen());
         Assert.Contains("[Stratege(Clone)] Dirty tricks\nDirty tricks hurt rivals. Don't get caught!", h.Screen());
-        h.Run("click CardPanel(Clone)", "click TutoNext", "wait 1");
+        h.Run("click TutoNext", "wait 1");
 
         // 10-11: the news, then end of turn
         Assert.Contains("[Gotojournalnoir(Clone)] Info\nNews", h.Screen());
@@ -87,7 +89,7 @@ public class TutoAndHelpersTests
         Assert.Contains("[EndTurn(Clone)] End turn\nEnd your turn to pass a day. Lead the most planets on day 0!", h.Screen());
         var gs = GameStateController.Instance;
         int day = gs.Timeingame - 1;
-        h.Run("click CloseInfo", "click EndTurn(Clone)", "wait 2");
+        h.Run("click EndTurn(Clone)", "wait 2");
         Assert.Equal(day, gs.Timeingame);
 
         // 12-13: back twice to the galaxy map; the tutorial ends and the analyst is open
@@ -97,7 +99,7 @@ public class TutoAndHelpersTests
         Assert.Contains("[Spiral_Orion] Orion sector", h.Screen());
         Assert.DoesNotContain("[TutoNext]", h.Screen());
         Assert.Null(Object.FindObjectOfType<TutoManager>());
-        h.Run("click Analyste", "wait 1");
+        h.Run("click CloseInfo", "click CardPanel(Clone)", "click CardPanelSit(Clone)", "click Analyste", "wait 1");
         Assert.Contains("[CloseAnalyst]", h.Screen());
         h.Run("click CloseAnalyst", "click Menu", "click SaveAndQuit", "wait 2");
         Assert.True(System.IO.File.Exists(System.IO.Path.Combine(h.Folder, "xmlsave.xml")));
