@@ -73,7 +73,7 @@ public static class MenuScene
 
     static GameObject ClickBlock()
     {
-        var p = Engine.NewPrefab("ClickBlock");
+        var p = Prefab("ClickBlock");
         Add<Image>(p).sprite = Engine.BlankSprite("ClickBlock");
         return p;
     }
