@@ -75,30 +75,6 @@ public class MainPrefabs
 
     // ---- small helpers ----
 
-    public static T At<T>(T c, float x0, float y0, float x1, float y1) where T : Component
-    {
-        var rt = (RectTransform)c.transform;
-        rt.anchorMin = new Vector2(x0, y0);
-        rt.anchorMax = new Vector2(x1, y1);
-        rt.sizeDelta = Vector2.zero;
-        return c;
-    }
-
-    public static GameObject At(GameObject g, float x0, float y0, float x1, float y1)
-    {
-        At(g.transform, x0, y0, x1, y1);
-        return g;
-    }
-
-    /// <summary>A prefab root stretched over whatever it is instantiated under.</summary>
-    public static GameObject Prefab(string name, bool active = true)
-    {
-        var p = At(Engine.NewPrefab(name), 0, 0, 1, 1);
-        if (!active)
-            p.SetActive(false);
-        return p;
-    }
-
     /// <summary>An Image (blank sprite) on an existing object.</summary>
     public static Image Img(GameObject go)
     {
@@ -628,13 +604,15 @@ public class MainPrefabs
     {
         // the highlighters let the pointer through to the copies they light
         var lighter = Prefab("TutoLighter");
-        Img(lighter).color = new Color(1, 1, 0, 0.8f);
-        lighter.GetComponent<Image>().raycastTarget = false;
+        var glow = Img(lighter);
+        glow.color = new Color(1, 1, 0, 0.8f);
+        glow.raycastTarget = false;
         Add<Clignote2>(lighter);
         Add<SoftMaskScript>(lighter);
         var big = Prefab("TutoLighterBig");
-        Img(big).color = new Color(1, 1, 0, 0.8f);
-        big.GetComponent<Image>().raycastTarget = false;
+        var bigGlow = Img(big);
+        bigGlow.color = new Color(1, 1, 0, 0.8f);
+        bigGlow.raycastTarget = false;
         Add<Clignote2>(big).bigger = true;
         Add<SoftMaskScript>(big);
 

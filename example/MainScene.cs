@@ -5,7 +5,6 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using static Build;
-using static MainPrefabs;
 
 /// <summary>
 /// The Main scene (the campaign), as the editor's scene file would hold it. PassParam comes from the Menu.

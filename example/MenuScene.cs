@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Video;
 using static Build;
-using static MainPrefabs;
 
 /// <summary>
 /// The Menu scene and the prefabs its scripts instantiate, as the editor files would hold them.
