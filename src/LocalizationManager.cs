@@ -92,6 +92,9 @@ public class LocalizationManager : MonoBehaviour
         string result = missingTextString + ' ' + key;
         if (key == string.Empty)
             return string.Empty;
+        // A label enabled before Start has loaded the table loads it here.
+        if (localizedText == null)
+            StartCoroutine(GoWhenReady());
         if (localizedText.ContainsKey(key))
         {
             result = localizedText[key];

@@ -103,6 +103,7 @@ public class PlaneteInfo2 : MonoBehaviour
     {
         cadenas.GetComponent<Image>().color = new Color(1, 1, 1, 1f);
         cadenas.onClick.RemoveAllListeners();
+        cadenas.enabled = true;
         var b = false;
         // A lock held by any AI player disables the button for this player.
         foreach (Player a in GameStateController.Instance.IAPlayers)

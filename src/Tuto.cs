@@ -71,8 +71,8 @@ public class Tuto : MonoBehaviour
         }
     }
     IEnumerator Wait()
-    {//wait until setting has been validated
-        while (GameObject.Find("Oui")!=null)
+    {//wait until the answer buttons are shown
+        while (GameObject.Find("Oui")==null)
         {
             yield return null;
         }

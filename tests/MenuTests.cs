@@ -119,6 +119,14 @@ public class MenuTests
     public void LanguageTranslatesAtOnceAndIsKept()
     {
         using var h = new Harness();
+        // a label of the first scene enabled before the manager's Start has loaded the texts
+        var label = new GameObject("Label");
+        label.SetActive(false);
+        label.AddComponent<TextMeshProUGUI>();
+        label.AddComponent<LocalizedText>().key = "ui_quit";
+        label.SetActive(true);
+        Assert.Equal("Quit", label.GetComponent<TextMeshProUGUI>().text);
+        Object.Destroy(label);
         h.SkipIntro();
         h.Run("click Options", "click Language", "click Lang_fr");
         Assert.Contains("[NewGame] Nouvelle partie", h.Screen());
