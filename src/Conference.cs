@@ -67,10 +67,10 @@ public class Conference : MonoBehaviour
         {
             while (Time.time - t < 0.8f)
             {
-                // Fades from full white to black and transparent over 0.8 s; the factor is (1 -
-                // elapsed)/0.8, e.g. 1.25 at start and 0.25 at 0.8 s.
-                titre.color = (1 - Time.time + t) / 0.8f * Color.white;
-                main.color = (1 - Time.time + t) / 0.8f * Color.white;
+                // Fades from full white to black and transparent over 0.8 s; the factor is (0.8 -
+                // elapsed)/0.8, 1 at start and 0 at 0.8 s.
+                titre.color = (0.8f - Time.time + t) / 0.8f * Color.white;
+                main.color = (0.8f - Time.time + t) / 0.8f * Color.white;
                 yield return null;
             }
         }

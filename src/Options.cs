@@ -16,6 +16,11 @@ public class Options : MonoBehaviour
 
     void OnEnable()
     {
+        musicval.onValueChanged.RemoveAllListeners();
+        effectval.onValueChanged.RemoveAllListeners();
+        music.onValueChanged.RemoveAllListeners();
+        effect.onValueChanged.RemoveAllListeners();
+        tuto.onValueChanged.RemoveAllListeners();
         // Volumes default to 1 when never saved; the mute flags default to 0, which shows the
         // toggles as on.
         musicval.value = PlayerPrefs.GetFloat("Volume", 1);
@@ -24,7 +29,7 @@ public class Options : MonoBehaviour
         effect.isOn = !(PlayerPrefs.GetInt("Nosound") == 1);
         tuto.isOn = (PlayerPrefs.GetInt("DoTuto", 1) == 1);
         // Listeners are added after the values are loaded, so loading does not write them back.
-        // They are added again on every enable and never removed.
+        // Each enable removes the ones the last enable added.
         musicval.onValueChanged.AddListener(ChangeVolume);
         effectval.onValueChanged.AddListener(ChangeVolumeE);
         music.onValueChanged.AddListener(ToggleMusic);

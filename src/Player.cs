@@ -334,13 +334,13 @@ public class Player : MonoBehaviour
         List<bool> mylist = new List<bool>(MetaDatas.instance.PlanetVisited);
         Debug.Log(mylist.Count);
         Debug.Log(to.number);
-        // The planet marked as visited is the intended destination, even if a mutiny moved the
-        // player elsewhere.
-        mylist[to.number] = true;
+        // The planet marked as visited is the one arrived at, where a mutiny may have moved the
+        // player.
+        mylist[currentPlanet.number] = true;
         MetaDatas.instance.PlanetVisited = mylist;
         bool newsec = true;
         // A sector counts as visited only once all its planets are visited.
-        foreach (int i in to.secteur.Planetes) {
+        foreach (int i in currentPlanet.secteur.Planetes) {
             if (!MetaDatas.instance.PlanetVisited[i]){
                 Debug.LogWarning("LAAAAAAA"+i);
                 newsec = false;
@@ -348,7 +348,7 @@ public class Player : MonoBehaviour
         }
         if (newsec) {
             mylist = new List<bool>(MetaDatas.instance.SectorVisited);
-            mylist[to.secteur.number] = true;
+            mylist[currentPlanet.secteur.number] = true;
             MetaDatas.instance.SectorVisited = mylist;
         }
         

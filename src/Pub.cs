@@ -39,12 +39,7 @@ public class Pub : MonoBehaviour
 
     private void RoundMe2(bool bl)
     {
-        if (bl)
-        {
-
-            RoundMe(1);
-        }
-
+        RoundMe(1);
     }
     /// <summary>
     /// Snaps the slider to one of -6, -3, -1, 1, 3, 6 and shows duration and cost. Cost scales with

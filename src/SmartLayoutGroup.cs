@@ -9,9 +9,9 @@ public class SmartLayoutGroup : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Integer division; x or y of zero throws. Example: width 1920, x 8, y 4 gives min(240,
-        // 480) = 240.
-        int a = Mathf.Min(Screen.width/x,Screen.width/y);
+        // Integer division; x or y of zero throws. Example: 1920 x 1080, x 8, y 4 gives min(240,
+        // 270) = 240.
+        int a = Mathf.Min(Screen.width/x,Screen.height/y);
         gr.cellSize = new Vector2(a,a);
     }
 }

@@ -218,9 +218,9 @@ public class TutoAndHelpersTests
         Assert.Equal(Vector3.one, Find("AnalystPanelContent").transform.localScale);
         h.Run("click CloseAnalyst");
 
-        // SmartLayoutGroup: the leader grid's square cells fit the screen
+        // SmartLayoutGroup: the leader grid's square cells fit the screen (1920 x 1080, 3 x 2)
         h.Run("click Leaders");
-        Assert.Equal(new Vector2(640, 640), Get<GridLayoutGroup>("LeaderButtons").cellSize);
+        Assert.Equal(new Vector2(540, 540), Get<GridLayoutGroup>("LeaderButtons").cellSize);
 
         // SevenSpot (no script calls it): the top bar's slots take texts, an empty one hides
         Get<SevenSpot>("ZTop").PutStuff(new List<string> { "Days", "", "Money", "9", "1", "2", "3" }, null);
